@@ -53,16 +53,16 @@ namespace SQLControl
         }
         
         /// <summary>
-        /// CREATE TABLE Customer_T (CustomerID Number, CustomerName Text, PRIMARY KEY (CustomerID));
+        /// CREATE TABLE Customer_T (CustomerID INTEGER, CustomerName TEXT, PRIMARY KEY (CustomerID));
         /// </summary>
         public string CreationSQL()
         {
             StringBuilder SQL = new StringBuilder();
-            SQL.AppendFormat("CREATE TABLE {0} ({1} {2}", name, columns[0].Name, columns[0].Type);
+            SQL.AppendFormat("CREATE TABLE {0} ({1} {2}", name, columns[0].Name, columns[0].FieldType);
             for (int i = 1; i < columns.Length; i++)
             {
                 SQLiteField fieldData = columns[i];
-                SQL.AppendFormat(", {0} {1}", fieldData.Name, fieldData.Type);
+                SQL.AppendFormat(", {0} {1}", fieldData.Name, fieldData.FieldType);
             }
             if(firstPrimaryKeyField >= 0)
             {

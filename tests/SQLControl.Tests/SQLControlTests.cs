@@ -127,9 +127,13 @@ namespace SQLControl.Tests
         [Fact]
         public void CreationSqlDeclaresThePrimaryKeyOnlyWhenOneIsMarked()
         {
-            Assert.Equal("CREATE TABLE People (Id integer, Name text, Score number, PRIMARY KEY (Id));", People().CreationSQL());
-            SQLiteTable plain = new SQLiteTable("Plain", new SQLiteField("Name", SQLiteField.SQLiteFieldType.text));
-            Assert.Equal("CREATE TABLE Plain (Name text);", plain.CreationSQL());
+            Assert.Equal("CREATE TABLE People (Id INTEGER, Name TEXT, Score FLOAT, PRIMARY KEY (Id));", People().CreationSQL());
+            SQLiteField.SQLiteFieldType[] types = (SQLiteField.SQLiteFieldType[])Enum.GetValues(typeof(SQLiteField.SQLiteFieldType));
+            SQLiteTable plain = new SQLiteTable("Plain", Array.ConvertAll(types, t => new SQLiteField("f" + t, t)));
+            Assert.Equal("CREATE TABLE Plain (ftext TEXT, finteger INTEGER, fnumber FLOAT, flogical BOOLEAN, fblob BLOB);", plain.CreationSQL());
+
+            Assert.True(db.Execute(plain.CreationSQL()));
+            Assert.Equal(types, Array.ConvertAll(db.GetColumns("Plain"), c => c.Type));
         }
 
         [Fact]
