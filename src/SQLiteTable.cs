@@ -345,7 +345,7 @@ namespace SQLControl
                                         val = Convert.ToInt32(strValue);
                                         break;
                                     case SQLiteField.SQLiteFieldType.logical:
-                                        if (strValue.CompareTo("1") == 0)
+                                        if (strValue.CompareTo("1") == 0 || strValue.CompareTo(bool.TrueString) == 0)
                                         {
                                             val = true;
                                         }

@@ -121,13 +121,14 @@ namespace SQLControl.Tests
             return new SQLiteTable("People",
                 new SQLiteField("Id", SQLiteField.SQLiteFieldType.integer, true),
                 new SQLiteField("Name", SQLiteField.SQLiteFieldType.text),
-                new SQLiteField("Score", SQLiteField.SQLiteFieldType.number));
+                new SQLiteField("Score", SQLiteField.SQLiteFieldType.number),
+                new SQLiteField("Active", SQLiteField.SQLiteFieldType.logical));
         }
 
         [Fact]
         public void CreationSqlDeclaresThePrimaryKeyOnlyWhenOneIsMarked()
         {
-            Assert.Equal("CREATE TABLE People (Id INTEGER, Name TEXT, Score FLOAT, PRIMARY KEY (Id));", People().CreationSQL());
+            Assert.Equal("CREATE TABLE People (Id INTEGER, Name TEXT, Score FLOAT, Active BOOLEAN, PRIMARY KEY (Id));", People().CreationSQL());
             SQLiteField.SQLiteFieldType[] types = (SQLiteField.SQLiteFieldType[])Enum.GetValues(typeof(SQLiteField.SQLiteFieldType));
             SQLiteTable plain = new SQLiteTable("Plain", Array.ConvertAll(types, t => new SQLiteField("f" + t, t)));
             Assert.Equal("CREATE TABLE Plain (ftext TEXT, finteger INTEGER, fnumber FLOAT, flogical BOOLEAN, fblob BLOB);", plain.CreationSQL());
@@ -185,11 +186,12 @@ namespace SQLControl.Tests
         {
             SQLiteTable t = People();
             db.Execute(t.CreationSQL());
-            db.Execute(t.InsertionSQL("Name", "Score", "Ada", 2.5));
+            db.Execute(t.InsertionSQL("Name", "Score", "Active", "Ada", 2.5, true));
+            db.Execute(t.InsertionSQL("Name", "Score", "Active", "Bob", 1, false));
             db.Execute("INSERT INTO People (Id) VALUES (7)");
 
             Assert.True(t.ReadEntireTable(db));
-            Assert.Equal(new object[,] { { 1, "Ada", 2.5f }, { 7, "", 0f } }, t.Results);
+            Assert.Equal(new object[,] { { 1, "Ada", 2.5f, true }, { 2, "Bob", 1f, false }, { 7, "", 0f, false } }, t.Results);
 
             SQLiteTable narrow = new SQLiteTable("People", new SQLiteField("Id", SQLiteField.SQLiteFieldType.integer));
             Assert.False(narrow.ReadEntireTable(db));
@@ -199,7 +201,7 @@ namespace SQLControl.Tests
         public void TableColumnNamesMarkThePrimaryField()
         {
             People().GetTableColumnNames(out string[] names);
-            Assert.Equal(new[] { "Id*", "Name", "Score" }, names);
+            Assert.Equal(new[] { "Id*", "Name", "Score", "Active" }, names);
         }
 
         private class NamesView : SQLiteView
