@@ -164,10 +164,10 @@ namespace SQLControl {
                     return false;
                 }
 
-                using (SQLiteCommand sqlc = new SQLiteCommand(sql, connection)) {
-                    // The reader is not wrapped in a using block. It is left to be released along
-                    // with the command.
-                    SQLiteDataReader reader = sqlc.ExecuteReader();
+                // The reader is disposed with the command, so its statement is released even when
+                // reading a row throws.
+                using (SQLiteCommand sqlc = new SQLiteCommand(sql, connection))
+                using (SQLiteDataReader reader = sqlc.ExecuteReader()) {
                     cols = reader.FieldCount;
 
                     List<object[]> rowBuffer = new List<object[]>();

@@ -220,6 +220,12 @@ namespace SQLControl
         {
         }
 
+        /// <summary>
+        /// UnmanagedType.LPUTF8Str, which netstandard2.0 does not name. Strings marked with it reach
+        /// the engine as the UTF-8 it reads, not in the ANSI code page.
+        /// </summary>
+        private const UnmanagedType Utf8 = (UnmanagedType)48;
+
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_aggregate_context")]
         public static extern IntPtr sqlite3_aggregate_context(IntPtr context, int nBytes);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_aggregate_count")]
@@ -237,9 +243,9 @@ namespace SQLControl
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_bind_parameter_count")]
         public static extern int sqlite3_bind_parameter_count(IntPtr stmt);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_bind_parameter_name")]
-        public static extern string sqlite3_bind_parameter_name(IntPtr stmt, int i);
+        public static extern IntPtr sqlite3_bind_parameter_name(IntPtr stmt, int i);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_bind_parameter_index")]
-        public static extern int sqlite3_bind_parameter_index(IntPtr stmt, string name);
+        public static extern int sqlite3_bind_parameter_index(IntPtr stmt, [MarshalAs(Utf8)] string name);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_bind_value")]
         public static extern int sqlite3_bind_value(IntPtr stmt, int i, IntPtr val);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_changes")]
@@ -269,9 +275,9 @@ namespace SQLControl
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_count")]
         public static extern int sqlite3_column_count(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_decltype")]
-        public static extern int sqlite3_column_decltype(IntPtr stmt, int iCol);
+        public static extern IntPtr sqlite3_column_decltype(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_decltype16")]
-        public static extern int sqlite3_column_decltype16(IntPtr stmt, int iCol);
+        public static extern IntPtr sqlite3_column_decltype16(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_double")]
         public static extern double sqlite3_column_double(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_hook")]
@@ -281,13 +287,13 @@ namespace SQLControl
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_int64")]
         public static extern long sqlite3_column_int64(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_name")]
-        public static extern int sqlite3_column_name(IntPtr stmt, int iCol);
+        public static extern IntPtr sqlite3_column_name(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_name16")]
-        public static extern int sqlite3_column_name16(IntPtr stmt, int iCol);
+        public static extern IntPtr sqlite3_column_name16(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_numeric_type")]
         public static extern int sqlite3_column_numeric_type(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_text")]
-        public static extern string sqlite3_column_text(IntPtr stmt, int iCol);
+        public static extern IntPtr sqlite3_column_text(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_text16")]
         public static extern IntPtr sqlite3_column_text16(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_type")]
@@ -295,31 +301,31 @@ namespace SQLControl
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_value")]
         public static extern IntPtr sqlite3_column_value(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_commit_hook")]
-        public static extern IntPtr sqlite3_commit_hook(IntPtr stmt, int iCol);
+        public static extern IntPtr sqlite3_commit_hook(IntPtr sq3, IntPtr func, IntPtr arg);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_complete")]
         public static extern IntPtr sqlite3_complete(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_complete16")]
         public static extern IntPtr sqlite3_complete16(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_create_collation")]
-        public static extern IntPtr sqlite3_create_collation(IntPtr stmt, int iCol);
+        public static extern int sqlite3_create_collation(IntPtr sq3, [MarshalAs(Utf8)] string name, int eTextRep, IntPtr arg, IntPtr func);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_create_collation16")]
-        public static extern IntPtr sqlite3_create_collation16(IntPtr stmt, int iCol);
+        public static extern int sqlite3_create_collation16(IntPtr sq3, IntPtr name, int eTextRep, IntPtr arg, IntPtr func);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_create_function")]
-        public static extern IntPtr sqlite3_create_function(IntPtr stmt, int iCol);
+        public static extern int sqlite3_create_function(IntPtr sq3, [MarshalAs(Utf8)] string name, int nArg, int eTextRep, IntPtr arg, IntPtr func, IntPtr step, IntPtr final);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_create_function16")]
-        public static extern IntPtr sqlite3_create_function16(IntPtr stmt, int iCol);
+        public static extern int sqlite3_create_function16(IntPtr sq3, IntPtr name, int nArg, int eTextRep, IntPtr arg, IntPtr func, IntPtr step, IntPtr final);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_create_module")]
-        public static extern IntPtr sqlite3_create_module(IntPtr stmt, int iCol);
+        public static extern int sqlite3_create_module(IntPtr sq3, [MarshalAs(Utf8)] string name, IntPtr module, IntPtr arg);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_data_count")]
         public static extern IntPtr sqlite3_data_count(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_db_handle")]
         public static extern IntPtr sqlite3_db_handle(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_declare_vtab")]
-        public static extern IntPtr sqlite3_declare_vtab(IntPtr stmt, int iCol);
+        public static extern int sqlite3_declare_vtab(IntPtr sq3, [MarshalAs(Utf8)] string sql);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_enable_load_extension")]
         public static extern IntPtr sqlite3_enable_load_extension(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_enable_shared_cache")]
-        public static extern IntPtr sqlite3_enable_shared_cache(IntPtr stmt, int iCol);
+        public static extern int sqlite3_enable_shared_cache(int enable);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_errcode")]
         public static extern IntPtr sqlite3_errcode(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_errmsg")]
@@ -332,7 +338,7 @@ namespace SQLControl
         /// unsafe modifier is needed because of the sbyte* parameter.
         /// </summary>
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_exec")]
-        public static unsafe extern SQLITE_ERROR_CODE sqlite3_exec(IntPtr sq3, string sql, IntPtr callback, IntPtr callbackArg, ref sbyte* errmsg);
+        public static unsafe extern SQLITE_ERROR_CODE sqlite3_exec(IntPtr sq3, [MarshalAs(Utf8)] string sql, IntPtr callback, IntPtr callbackArg, ref sbyte* errmsg);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_expired")]
         public static extern IntPtr sqlite3_expired(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_extended_result_codes")]
@@ -361,7 +367,7 @@ namespace SQLControl
         /// index 3. The result must be passed to sqlite3_free_table and errmsg to sqlite3_free.
         /// </summary>
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_get_table")]
-        public static unsafe extern SQLITE_ERROR_CODE sqlite3_get_table(IntPtr sq3, string sql, ref sbyte** result, ref int rows, ref int cols, ref sbyte* errmsg);
+        public static unsafe extern SQLITE_ERROR_CODE sqlite3_get_table(IntPtr sq3, [MarshalAs(Utf8)] string sql, ref sbyte** result, ref int rows, ref int cols, ref sbyte* errmsg);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_global_recover")]
         public static extern IntPtr sqlite3_global_recover(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_interrupt")]
@@ -373,11 +379,11 @@ namespace SQLControl
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_last_insert_rowid")]
         public static extern long sqlite3_last_insert_rowid(IntPtr sq3);
         /// <summary>
-        /// The returned string belongs to the engine. The marshaller copies it into a managed
-        /// string.
+        /// The returned string belongs to the engine. It comes back as a pointer so that the
+        /// marshaller does not free it, and must be copied, not freed, by the caller.
         /// </summary>
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_libversion")]
-        public static extern string sqlite3_libversion();
+        public static extern IntPtr sqlite3_libversion();
         /// <summary>
         /// Version packed as a single integer, major * 1000000 + minor * 1000 + patch. For example,
         /// 3.8.2 reads as 3008002.
@@ -385,9 +391,9 @@ namespace SQLControl
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_libversion_number")]
         public static extern int sqlite3_libversion_number();
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_load_extension")]
-        public static extern IntPtr sqlite3_load_extension(IntPtr stmt, int iCol);
+        public static unsafe extern int sqlite3_load_extension(IntPtr sq3, [MarshalAs(Utf8)] string file, [MarshalAs(Utf8)] string proc, ref sbyte* errmsg);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_malloc")]
-        public static extern IntPtr sqlite3_malloc(IntPtr stmt, int iCol);
+        public static extern IntPtr sqlite3_malloc(int size);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_mprintf")]
         public static extern IntPtr sqlite3_mprintf(IntPtr stmt, int iCol);
         /// <summary>
@@ -395,23 +401,23 @@ namespace SQLControl
         /// call fails. It then still has to be passed to sqlite3_close.
         /// </summary>
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_open")]
-        public static extern SQLITE_ERROR_CODE sqlite3_open(string name, ref IntPtr ppsql3db);
+        public static extern SQLITE_ERROR_CODE sqlite3_open([MarshalAs(Utf8)] string name, ref IntPtr ppsql3db);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_open16")]
         public static extern SQLITE_ERROR_CODE sqlite3_open16(IntPtr name, ref IntPtr ppsql3db);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_overload_function")]
-        public static extern IntPtr sqlite3_overload_function(IntPtr stmt, int iCol);
+        public static extern int sqlite3_overload_function(IntPtr sq3, [MarshalAs(Utf8)] string name, int nArg);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_prepare")]
-        public static extern IntPtr sqlite3_prepare(IntPtr stmt, int iCol);
+        public static extern SQLITE_ERROR_CODE sqlite3_prepare(IntPtr sq3, [MarshalAs(Utf8)] string sql, int nByte, out IntPtr stmt, IntPtr tail);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_prepare16")]
-        public static extern IntPtr sqlite3_prepare16(IntPtr stmt, int iCol);
+        public static extern SQLITE_ERROR_CODE sqlite3_prepare16(IntPtr sq3, [MarshalAs(UnmanagedType.LPWStr)] string sql, int nByte, out IntPtr stmt, IntPtr tail);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_prepare_v2")]
-        public static extern IntPtr sqlite3_prepare_v2(IntPtr stmt, int iCol);
+        public static extern SQLITE_ERROR_CODE sqlite3_prepare_v2(IntPtr sq3, [MarshalAs(Utf8)] string sql, int nByte, out IntPtr stmt, IntPtr tail);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_prepare16_v2")]
-        public static extern IntPtr sqlite3_prepare16_v2(IntPtr stmt, int iCol);
+        public static extern SQLITE_ERROR_CODE sqlite3_prepare16_v2(IntPtr sq3, [MarshalAs(UnmanagedType.LPWStr)] string sql, int nByte, out IntPtr stmt, IntPtr tail);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_profile")]
-        public static extern IntPtr sqlite3_profile(IntPtr stmt, int iCol);
+        public static extern IntPtr sqlite3_profile(IntPtr sq3, IntPtr func, IntPtr arg);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_progress_handler")]
-        public static extern IntPtr sqlite3_progress_handler(IntPtr stmt, int iCol);
+        public static extern void sqlite3_progress_handler(IntPtr sq3, int nOps, IntPtr func, IntPtr arg);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_realloc")]
         public static extern IntPtr sqlite3_realloc(IntPtr stmt, int iCol);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_reset")]
@@ -423,7 +429,7 @@ namespace SQLControl
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_result_double")]
         public static extern void sqlite3_result_double(IntPtr ctxt, double val);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_result_error")]
-        public static extern void sqlite3_result_error(IntPtr ctxt, string s, int i);
+        public static extern void sqlite3_result_error(IntPtr ctxt, [MarshalAs(Utf8)] string s, int i);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_result_error16")]
         public static extern void sqlite3_result_error16(IntPtr ctxt, IntPtr vp, int i);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_result_int")]
@@ -433,7 +439,7 @@ namespace SQLControl
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_result_null")]
         public static extern void sqlite3_result_null(IntPtr ctxt);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_result_text")]
-        public static extern void sqlite3_result_text(IntPtr ctxt, string val, int i, IntPtr f);
+        public static extern void sqlite3_result_text(IntPtr ctxt, [MarshalAs(Utf8)] string val, int i, IntPtr f);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_result_text16")]
         public static extern void sqlite3_result_text16(IntPtr ctxt, IntPtr val, int i, IntPtr f);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_result_text16le")]
@@ -443,29 +449,29 @@ namespace SQLControl
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_result_value")]
         public static extern void sqlite3_result_value(IntPtr ctxt, IntPtr val);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_rollback_hook")]
-        public static extern void sqlite3_rollback_hook(IntPtr ctxt, IntPtr val);
+        public static extern IntPtr sqlite3_rollback_hook(IntPtr sq3, IntPtr func, IntPtr arg);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_set_authorizer")]
-        public static extern void sqlite3_set_authorizer(IntPtr ctxt, IntPtr val);
+        public static extern int sqlite3_set_authorizer(IntPtr sq3, IntPtr func, IntPtr arg);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_set_auxdata")]
-        public static extern void sqlite3_set_auxdata(IntPtr ctxt, IntPtr val);
+        public static extern void sqlite3_set_auxdata(IntPtr ctxt, int i, IntPtr val, IntPtr f);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_sleep")]
         public static extern void sqlite3_sleep(IntPtr ctxt, IntPtr val);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_snprintf")]
-        public static extern void sqlite3_snprintf(IntPtr ctxt, IntPtr val);
+        public static extern IntPtr sqlite3_snprintf(int n, IntPtr buf, [MarshalAs(Utf8)] string format);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_step")]
-        public static extern void sqlite3_step(IntPtr ctxt, IntPtr val);
+        public static extern SQLITE_ERROR_CODE sqlite3_step(IntPtr stmt);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_thread_cleanup")]
         public static extern void sqlite3_thread_cleanup(IntPtr ctxt, IntPtr val);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_total_changes")]
-        public static extern void sqlite3_total_changes(IntPtr ctxt, IntPtr val);
+        public static extern int sqlite3_total_changes(IntPtr sq3);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_trace")]
-        public static extern void sqlite3_trace(IntPtr ctxt, IntPtr val);
+        public static extern IntPtr sqlite3_trace(IntPtr sq3, IntPtr func, IntPtr arg);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_transfer_bindings")]
-        public static extern void sqlite3_transfer_bindings(IntPtr ctxt, IntPtr val);
+        public static extern int sqlite3_transfer_bindings(IntPtr stmt, IntPtr toStmt);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_update_hook")]
-        public static extern void sqlite3_update_hook(IntPtr ctxt, IntPtr val);
+        public static extern IntPtr sqlite3_update_hook(IntPtr sq3, IntPtr func, IntPtr arg);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_user_data")]
-        public static extern void sqlite3_user_data(IntPtr ctxt, IntPtr val);
+        public static extern IntPtr sqlite3_user_data(IntPtr ctxt);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_value_blob")]
         public static extern IntPtr sqlite3_value_blob(IntPtr value);
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_value_bytes")]

@@ -135,7 +135,11 @@ namespace SQLControl
                     SQL.Append(", ");
                 }
 
-                if (columnsAndValues[i + startref].GetType() == typeof(string))
+                if (columnsAndValues[i + startref] == null)
+                {
+                    SQL.Append("NULL");
+                }
+                else if (columnsAndValues[i + startref].GetType() == typeof(string))
                 {
                     //sanitize quotes
                     string quotefixup = columnsAndValues[i + startref].ToString();
@@ -173,10 +177,11 @@ namespace SQLControl
 
         // Returns SQL that updates a row whose primary key is the int argument "primaryKeyID"
         // The primarykey argument comes first, followed by the column names and then their values
+        // With no field marked primary, the row is matched on its rowid
         public string UpdateSQLJustValues(int primaryKeyID, params object[] columnsAndValues)
         {
             StringBuilder SQL = new StringBuilder();
-            SQL.AppendFormat("UPDATE {0} SET {1} WHERE {2} = {3};", name, CreateSetString(columnsAndValues), columns[firstPrimaryKeyField].Name, primaryKeyID);
+            SQL.AppendFormat("UPDATE {0} SET {1} WHERE {2} = {3};", name, CreateSetString(columnsAndValues), firstPrimaryKeyField >= 0 ? columns[firstPrimaryKeyField].Name : "rowid", primaryKeyID);
             return SQL.ToString();
         }
 
@@ -195,7 +200,11 @@ namespace SQLControl
                 }
                 SQL.AppendFormat("{0} = ", columnsAndValues[i]);
                 //Value argument
-                if (columnsAndValues[i + numCols].GetType() == typeof(string))
+                if (columnsAndValues[i + numCols] == null)
+                {
+                    SQL.Append("NULL");
+                }
+                else if (columnsAndValues[i + numCols].GetType() == typeof(string))
                 {
                     //sanitize quotes
                     string quotefixup = columnsAndValues[i + numCols].ToString();
@@ -250,8 +259,13 @@ namespace SQLControl
             SQL.AppendFormat("DELETE FROM {0} WHERE", name);
             for (int i = 0; i < numCols; i++)
             {
-                // add the field name and value
-                SQL.AppendFormat(" {0} = '{1}'", columnsAndValues[i].ToString(), columnsAndValues[i + numCols].ToString().Replace("'", "`"));
+                // add the field name and value, a bool as the 1/0 it is stored as
+                object value = columnsAndValues[i + numCols];
+                if (value is bool)
+                {
+                    value = (bool)value ? "1" : "0";
+                }
+                SQL.AppendFormat(" {0} = '{1}'", columnsAndValues[i].ToString(), value.ToString().Replace("'", "`"));
                 
                 if (i != (numCols - 1))
                 {
@@ -397,6 +411,10 @@ namespace SQLControl
                 }
             }
             catch (InvalidCastException)
+            {
+                return false;
+            }
+            catch (OverflowException)
             {
                 return false;
             }

@@ -10,8 +10,8 @@ namespace SQLControl
     /// </summary>
     public abstract class SQLiteView
     {
-        private readonly string strBaseConstructionSql;
-        private readonly string strBaseDestructionSql;
+        private readonly string strBaseConstructionSql = "CREATE VIEW {0} AS {1} ;";
+        private readonly string strBaseDestructionSql = "DROP VIEW {0}";
         private string viewName;
 
         public string ViewName {
@@ -27,15 +27,13 @@ namespace SQLControl
         }
 
         /// <summary>
-        /// Ctor for SQLiteView. Takes in the name of a view and sets up a couple strings appropriate to the use of SQLs 'CREATE VIEW'/'DROP VIEW'.
+        /// Ctor for SQLiteView. Takes in the name of a view, which the SQLs 'CREATE VIEW'/'DROP VIEW' use when they are requested.
         /// Requires overriding a function 'GetSQL', which is where you implement the grunt work of what is actually being requested as an SQL function.
         /// </summary>
         /// <param name="strViewName">Name of the View (to be queried.)</param>
         protected SQLiteView(string strViewName)
         {
             viewName = strViewName;
-            strBaseConstructionSql = "CREATE VIEW " + viewName + " AS {0} ;";
-            strBaseDestructionSql = "DROP VIEW " + viewName;
         }
 
         /// <summary>
@@ -45,7 +43,7 @@ namespace SQLControl
         public string CreationSQL()
         {
             StringBuilder SQL = new StringBuilder();
-            SQL.AppendFormat(strBaseConstructionSql, GetSQL());
+            SQL.AppendFormat(strBaseConstructionSql, viewName, GetSQL());
             return SQL.ToString();
         }
         /// <summary>
@@ -55,7 +53,7 @@ namespace SQLControl
         public string DestructionSQL()
         {
             StringBuilder SQL = new StringBuilder();
-            SQL.AppendFormat(strBaseDestructionSql);
+            SQL.AppendFormat(strBaseDestructionSql, viewName);
             return SQL.ToString();
         }
         /// <summary>

@@ -177,6 +177,10 @@ namespace SQLControl.Tests
             Assert.True(db.Execute(t.DeleteSQL("Name", "Score", "Ada", 1)));
             db.Query("SELECT Id FROM People ORDER BY Id", out object[,] results, out _, out _);
             Assert.Equal(new object[,] { { "2" }, { "3" } }, results);
+            db.Execute(t.InsertionSQL("Name", "Active", "Cy", true));
+            Assert.True(db.Execute(t.DeleteSQL("Active", true)));
+            db.Query("SELECT Id FROM People ORDER BY Id", out results, out _, out _);
+            Assert.Equal(new object[,] { { "2" }, { "3" } }, results);
             Assert.Equal("", t.DeleteSQL("Name", "Score", "Ada"));
             Assert.Equal("", t.DeleteSQL());
         }
@@ -206,7 +210,9 @@ namespace SQLControl.Tests
 
         private class NamesView : SQLiteView
         {
-            public NamesView() : base("Names") { }
+            public NamesView() { }
+
+            public NamesView(string name) : base(name) { }
 
             protected override string GetSQL()
             {
@@ -217,7 +223,7 @@ namespace SQLControl.Tests
         [Fact]
         public void ViewSqlCreatesAQueryableViewAndDropsIt()
         {
-            NamesView view = new NamesView();
+            NamesView view = new NamesView("Names");
             Assert.Equal("CREATE VIEW Names AS SELECT Name FROM People ;", view.CreationSQL());
             Assert.Equal("DROP VIEW Names", view.DestructionSQL());
 
@@ -229,6 +235,10 @@ namespace SQLControl.Tests
             Assert.Equal(new object[,] { { "Ada" } }, results);
             Assert.True(db.Execute(view.DestructionSQL()));
             Assert.Empty(db.GetViewNames());
+
+            view.ViewName = "Renamed";
+            Assert.Equal("DROP VIEW Renamed", view.DestructionSQL());
+            Assert.Equal("CREATE VIEW Other AS SELECT Name FROM People ;", new NamesView { ViewName = "Other" }.CreationSQL());
         }
     }
 }
