@@ -391,13 +391,13 @@ namespace SQLControl
                                     val = "";
                                     break;
                                 case SQLiteField.SQLiteFieldType.integer:
-                                    val = (int)0;
+                                    val = 0;
                                     break;
                                 case SQLiteField.SQLiteFieldType.logical:
-                                    val = (bool)false;
+                                    val = false;
                                     break;
                                 case SQLiteField.SQLiteFieldType.number:
-                                    val = (float)0.0f;
+                                    val = 0.0f;
                                     break;
                                 default:
                                     val = "";
