@@ -305,8 +305,7 @@ namespace SQLControl {
                 // "TABLE" in the fourth position.
                 DataTable schema = connection.GetSchema("Views", new string[4] { null, null, null, "TABLE" });
                 foreach (DataRow row in schema.Rows) {
-                    string tableName = row["TABLE_NAME"].ToString();
-                    allViews.Add(tableName);
+                    allViews.Add(row["TABLE_NAME"].ToString());
                 }
             }
             return allViews;
@@ -322,8 +321,7 @@ namespace SQLControl {
             if (Open()) {
                 DataTable schema = connection.GetSchema("Tables", new string[4] { null, null, null, "TABLE" });
                 foreach (DataRow row in schema.Rows) {
-                    string tableName = row["TABLE_NAME"].ToString();
-                    allTables.Add(tableName);
+                    allTables.Add(row["TABLE_NAME"].ToString());
                 }
             }
             return allTables;
