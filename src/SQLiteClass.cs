@@ -74,7 +74,7 @@ namespace SQLControl {
         /// Both the finalizer and Dispose route here and close the connection. The flag is ignored,
         /// so the same work runs on either path.
         /// </summary>
-        private void Dispose(bool d) {
+        private void Dispose(bool disposing) {
             Close();
         }
 
